@@ -13,7 +13,7 @@ namespace WelroNia
             {
                 if (appName.Length == 0)
                 {
-                    string[] arr = Application.ExecutablePath.Split('\\');
+                    string[] arr = Application.ExecutablePath.Split('\\', '/');
                     appName = arr[arr.Length - 1];
                 }
                 return appName;
@@ -54,7 +54,7 @@ namespace WelroNia
         public static bool IsRegeditKeyExit()
         {
             Microsoft.Win32.RegistryKey HKLM = Microsoft.Win32.Registry.LocalMachine;
-            Microsoft.Win32.RegistryKey software = HKLM.OpenSubKey("SOFTWARE\\" + AppNameNoExt);
+            Microsoft.Win32.RegistryKey software = HKLM.OpenSubKey("SOFTWARE\\FenveNo\\" + AppNameNoExt);
             string[] subKeyNames = software.GetValueNames();
             foreach (string keyName in subKeyNames)
             {
