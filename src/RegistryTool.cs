@@ -40,6 +40,7 @@ namespace WelroNia
             Microsoft.Win32.RegistryKey software = HKLM.OpenSubKey("SOFTWARE");
             //***读取HKEY_LOCAL_MACHINE目录下Software目录，并判断是否存在名称为name的项
             string[] subKeyNames = software.GetSubKeyNames();
+            software.Close();
             foreach (string keyName in subKeyNames)
             {
                 if (keyName == name)
@@ -55,7 +56,8 @@ namespace WelroNia
         {
             Microsoft.Win32.RegistryKey HKLM = Microsoft.Win32.Registry.LocalMachine;
             Microsoft.Win32.RegistryKey software = HKLM.OpenSubKey("SOFTWARE\\FenveNo\\" + AppNameNoExt);
-            string[] subKeyNames = software.GetValueNames();
+            string[] subKeyNames = software?.GetValueNames() ?? new string[0];
+            software?.Close();
             foreach (string keyName in subKeyNames)
             {
                 if (keyName == ("DKSet"))
@@ -87,6 +89,7 @@ namespace WelroNia
                 software.SetValue(AppName, exePath);
                 HKLM.Close();
             }
+            software.Close();
         }
         /// <summary>
         /// 删除不需要的启动项
@@ -96,7 +99,8 @@ namespace WelroNia
         {
             Microsoft.Win32.RegistryKey HKLM = Microsoft.Win32.Registry.LocalMachine;
             Microsoft.Win32.RegistryKey rootKey = HKLM.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);//可写
-            rootKey.DeleteValue(AppName);
+            rootKey.DeleteValue(AppName, false);
+            rootKey.Close();
         }
         /// <summary>
         /// 删除
@@ -106,7 +110,8 @@ namespace WelroNia
         {
             Microsoft.Win32.RegistryKey HKLM = Microsoft.Win32.Registry.LocalMachine;
             Microsoft.Win32.RegistryKey rootKey = HKLM.OpenSubKey("SOFTWARE\\FenveNo\\" + AppNameNoExt, true);//可写
-            rootKey.DeleteValue(key);
+            rootKey?.DeleteValue(key, false);
+            rootKey?.Close();
         }
         /// <summary>
         /// 创建
@@ -114,7 +119,8 @@ namespace WelroNia
         public static void Create(string key)
         {
             Microsoft.Win32.RegistryKey HKLM = Microsoft.Win32.Registry.LocalMachine;
-            Microsoft.Win32.RegistryKey rootKey = HKLM.OpenSubKey("SOFTWARE", true).CreateSubKey("FenveNo").CreateSubKey(AppNameNoExt);
+            Microsoft.Win32.RegistryKey rootKey = HKLM.CreateSubKey("SOFTWARE\\FenveNo\\" + AppNameNoExt);
+            rootKey.Close();
         }
         /// <summary>
         /// 增加
@@ -129,6 +135,7 @@ namespace WelroNia
             Microsoft.Win32.RegistryKey HKLM = Microsoft.Win32.Registry.LocalMachine;
             Microsoft.Win32.RegistryKey rootKey = HKLM.OpenSubKey("SOFTWARE\\FenveNo\\" + AppNameNoExt, true);
             rootKey.SetValue(key, value);
+            rootKey.Close();
         }
         /// <summary>
         /// 读取
@@ -143,6 +150,7 @@ namespace WelroNia
             Microsoft.Win32.RegistryKey HKLM = Microsoft.Win32.Registry.LocalMachine;
             Microsoft.Win32.RegistryKey rootKey = HKLM.OpenSubKey("SOFTWARE\\FenveNo\\" + AppNameNoExt, true);
             object obj = rootKey.GetValue(key);
+            rootKey.Close();
             return obj?.ToString();
         }
         /// <summary>

@@ -40,6 +40,8 @@ public class RegistryToolTests
     [Fact]
     public void KeysAndValuesAreFound()
     {
+        Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\FenveNo\" + Path.GetFileNameWithoutExtension(Application.ExecutablePath), false);
+        Assert.False(RegistryTool.IsRegeditKeyExit());
         RegistryTool.Add("DKSet", "1");
         Assert.True(RegistryTool.IsRegeditItemExist("fenveno"));
         Assert.False(RegistryTool.IsRegeditItemExist("regtool-no-such-key"));
