@@ -22,7 +22,7 @@ namespace WelroNia
                     if (key.Length == 0)
                     {
                         key = qiNiuConfig.IsProtected ? "WelroNiaPrivate/" : "WelroNiaPublic/";
-                        key += DateTime.Now.ToString("MMddHHmmss") + ".jpg";
+                        key += DateTime.Now.ToString("yyyyMMddHHmmssfff") + ".jpg";
                     }
                     return key;
                 }
@@ -68,7 +68,7 @@ namespace WelroNia
             public Qiniu.Http.HttpResult UploadFile(string fileName)
             {
                 string key = qiNiuConfig.IsProtected ? "WelroNiaPrivate/" : "WelroNiaPublic/";
-                key += DateTime.Now.ToString("MMddHHmmss") + ".jpg";
+                key += DateTime.Now.ToString("yyyyMMddHHmmssfff") + ".jpg";
                 UploadManager um = new UploadManager(10485760L, false);
                 return um.UploadFile(fileName, key, GetToken());
             }

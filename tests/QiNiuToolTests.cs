@@ -39,8 +39,9 @@ public class QiNiuToolTests
         HttpResult result = QiNiuTool.Init().UploadFile(file);
         Assert.Equal(200, result.Code);
         QiNiuRes res = JsonConvert.DeserializeObject<QiNiuRes>(result.Text);
-        Assert.Matches(@"^WelroNiaPublic/\d{10}\.jpg$", res.key);
+        Assert.Matches(@"^WelroNiaPublic/\d{17}\.jpg$", res.key);
         string hash = BitConverter.ToString(SHA1.Create().ComputeHash(File.ReadAllBytes(file))).Replace("-", "").ToLowerInvariant();
         Assert.Equal(hash, res.hash);
+        Assert.NotEqual(res.key, JsonConvert.DeserializeObject<QiNiuRes>(QiNiuTool.Init().UploadFile(file).Text).key);
     }
 }
