@@ -55,12 +55,12 @@ namespace WelroNia
         public static bool IsRegeditKeyExit()
         {
             Microsoft.Win32.RegistryKey HKLM = Microsoft.Win32.Registry.LocalMachine;
-            Microsoft.Win32.RegistryKey software = HKLM.OpenSubKey("SOFTWARE\\FenveNo\\" + AppNameNoExt);
-            string[] subKeyNames = software?.GetValueNames() ?? new string[0];
-            software?.Close();
-            foreach (string keyName in subKeyNames)
+            Microsoft.Win32.RegistryKey appKey = HKLM.OpenSubKey("SOFTWARE\\FenveNo\\" + AppNameNoExt);
+            string[] valueNames = appKey?.GetValueNames() ?? new string[0];
+            appKey?.Close();
+            foreach (string valueName in valueNames)
             {
-                if (keyName == ("DKSet"))
+                if (valueName == "DKSet")
                 {
                     HKLM.Close();
                     return true;
@@ -83,13 +83,13 @@ namespace WelroNia
             }
             Microsoft.Win32.RegistryKey HKLM = Microsoft.Win32.Registry.LocalMachine;
             //先检测有没有software及微软公司项，没有添加上去
-            Microsoft.Win32.RegistryKey software = HKLM.CreateSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run");
-            if (software.GetValue(AppName) == null)
+            Microsoft.Win32.RegistryKey runKey = HKLM.CreateSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run");
+            if (runKey.GetValue(AppName) == null)
             {
-                software.SetValue(AppName, exePath);
+                runKey.SetValue(AppName, exePath);
                 HKLM.Close();
             }
-            software.Close();
+            runKey.Close();
         }
         /// <summary>
         /// 删除不需要的启动项
