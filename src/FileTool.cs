@@ -16,9 +16,9 @@ namespace WelroNia
             {
                 fileName = baseFilePath + fileName + ext;
                 FileStream fs = new FileStream(fileName, FileMode.OpenOrCreate);
-                StreamReader sw = new StreamReader(fs);
-                string info = sw.ReadToEnd();
-                sw.Close();
+                StreamReader sr = new StreamReader(fs);
+                string info = sr.ReadToEnd();
+                sr.Close();
                 fs.Close();
                 return info;
             }
