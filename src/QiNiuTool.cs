@@ -47,8 +47,7 @@ namespace WelroNia
             /// </summary>
             public string GetToken()
             {
-                long nowStamp = GetStamp();
-                if (string.IsNullOrEmpty(Token) || nowStamp >= ExpStamp)
+                if (string.IsNullOrEmpty(Token) || GetStamp() >= ExpStamp)
                 {
                     ExpStamp = GetStamp() + 35900L;
                     Token = CreateToken(36000);
@@ -62,8 +61,7 @@ namespace WelroNia
                 PutPolicy putPolicy = new PutPolicy();
                 putPolicy.Scope = qiNiuConfig.BUCKET;
                 putPolicy.SetExpires(time);//设置时间为10小时
-                string jstr = putPolicy.ToJsonString();
-                return Auth.CreateUploadToken(mac, jstr);
+                return Auth.CreateUploadToken(mac, putPolicy.ToJsonString());
             }
             public Qiniu.Http.HttpResult UploadFile(string fileName)
             {
